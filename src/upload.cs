@@ -30,7 +30,7 @@ namespace GeneXus.Programs
 				current.SaveAs(tempFile);
 				string tempFilename = Path.GetFileName(tempFile);
 				string path = Path.GetDirectoryName(tempFile);
-				string root = context.Server.MapPath(context.Request.ApplicationPath) + "\\";
+				string root = context.Server.MapPath(context.Request.ApplicationPath) + Path.DirectorySeparatorChar;
 
 				string relativePath = tempFile.Replace(root, "");
 				var json = JsonConvert.SerializeObject(new { filename = sOriginalFileName, path = relativePath });

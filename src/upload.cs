@@ -28,8 +28,6 @@ namespace GeneXus.Programs
 				string sSuffix = Path.GetFileNameWithoutExtension(sOriginalFileName);
 				String tempFile = FileUtil.getTempFileName(sPrefix, sSuffix, "tmp", 0);
 				current.SaveAs(tempFile);
-				string tempFilename = Path.GetFileName(tempFile);
-				string path = Path.GetDirectoryName(tempFile);
 				string root = context.Server.MapPath(context.Request.ApplicationPath) + Path.DirectorySeparatorChar;
 
 				string relativePath = tempFile.Replace(root, "");
